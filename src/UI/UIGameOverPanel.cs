@@ -10,6 +10,11 @@ namespace UI
     {
         private RectTransform _rectTransform;
 
+        private void Awake()
+        {
+            _rectTransform = GetComponent<RectTransform>();
+        }
+
         public override void Show()
         {
             base.Show();
@@ -17,13 +22,11 @@ namespace UI
         }
 
         /// <summary>
-        /// The scale-down tween is started, but base.Hide sets alpha to 0 at once, so the shrink is
-        /// not visible.
+        /// The canvas group hides once the shrink completes, so the shrink is seen.
         /// </summary>
         public override void Hide()
         {
-            _rectTransform.DOScale(new Vector3(0,0,0), 1f);
-            base.Hide();
+            _rectTransform.DOScale(new Vector3(0,0,0), 1f).OnComplete(base.Hide);
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.DataModule
+{
+    public enum ItemRarity
+    {
+        Common,
+        Rare,
+        Epic
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Assets.Scripts
+{
+    public interface IObstacle
+    {
+        Transform ObstacleTransform { get; }
+        IObstacleExtencion Extencion { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts
+{
+    public interface IObstacleExtencion
+    {
+        void UpdateObstacle(float deltaTime);
+    }
+}

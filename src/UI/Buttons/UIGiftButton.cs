@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace UI.Buttons
+{
+    public class UIGiftButton : UIButton
+    {
+        [SerializeField] private UIGiftAnimation _giftAnimate;
+
+        public UIGiftAnimation GiftAnimate => _giftAnimate;
+    }
+}

@@ -1,0 +1,10 @@
+namespace UI
+{
+    public class SettingsView : UIWindow
+    {
+        private void Awake()
+        {
+            CloseButton.onClick.AddListener(Hide);
+        }
+    }
+}
