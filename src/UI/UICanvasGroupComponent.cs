@@ -34,10 +34,11 @@ namespace UI
         }
 
         /// <summary>
-        /// Alpha drops to 0 at once with no tween, unlike Show.
+        /// Alpha drops to 0 at once with no tween, unlike Show; a fade still running is killed first.
         /// </summary>
         public virtual void Hide()
         {
+            _canvasGroup.DOKill();
             _canvasGroup.alpha = 0;
             _canvasGroup.blocksRaycasts = false;
             _canvasGroup.interactable = false;

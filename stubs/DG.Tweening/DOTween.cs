@@ -31,6 +31,8 @@ namespace DG.Tweening
         public static Tween DOFade(this CanvasGroup target, float endValue, float duration) => Tween.Completed(() => target.alpha = endValue);
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration) => Tween.Completed(() => target.localScale = endValue);
         public static Tween DOMove(this Transform target, Vector3 endValue, float duration) => Tween.Completed(() => target.position = endValue);
+        // Every tween has ended at once, so none is left running to kill.
+        public static void DOKill(this Component target) { }
         public static Tween DOText(this Text target, string endValue, float duration) => Tween.Completed(() => target.text = endValue);
     }
 }
