@@ -18,7 +18,7 @@ namespace UI
         public override void Show()
         {
             base.Show();
-            _rectTransform.DOScale(new Vector3(1,1,1), 1f);
+            _rectTransform.DOScale(Vector3.one, 1f);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace UI
         /// </summary>
         public override void Hide()
         {
-            _rectTransform.DOScale(new Vector3(0,0,0), 1f).OnComplete(base.Hide);
+            _rectTransform.DOScale(Vector3.zero, 1f).OnComplete(base.Hide);
         }
     }
 }
