@@ -8,7 +8,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Leaderboard = Global.ADS.Leaderboard;
 using Purchasing = Global.ADS.Purchasing;
-using SocialController = Integration.SocialController;
 
 namespace UI
 {
@@ -142,7 +141,7 @@ namespace UI
 
         private void LeaderboardButtonClicked()
         {
-            Global.ADS.Leaderboard.Instance.ShowLeaderboard();
+            Leaderboard.Instance.ShowLeaderboard();
         }
 
         private void Init()
