@@ -1,5 +1,4 @@
 using EZ_Pooling;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -100,8 +99,7 @@ namespace Assets.Scripts
                 for (int i = 0; i < _activeObstacles.Count; i++)
                 {
                     IObstacle obstacle = _activeObstacles[i];
-                    Vector3 direction = Vector3.down;
-                    obstacle.ObstacleTransform.position = Vector3.Lerp(obstacle.ObstacleTransform.position, obstacle.ObstacleTransform.position + direction, Time.deltaTime * _boxesFallSpeed * timeScale);
+                    obstacle.ObstacleTransform.position = Vector3.Lerp(obstacle.ObstacleTransform.position, obstacle.ObstacleTransform.position + Vector3.down, Time.deltaTime * _boxesFallSpeed * timeScale);
 
                     if (obstacle.Extencion != null)
                     {
@@ -148,8 +146,7 @@ namespace Assets.Scripts
                 _boxSpawnCooldown = _defaultSpawnCooldown;
                 float spawnPositionX = _usePlayerX ? _gameManager.PlayerObject.transform.position.x : UnityEngine.Random.Range(_boardBounds.LeftBound, _boardBounds.RightBound);
                 _usePlayerX = !_usePlayerX;
-                var random = new System.Random();
-                CreateBox(new Vector2(spawnPositionX, _boardBounds.TopBound), random.Next(100) <= 50);
+                CreateBox(new Vector2(spawnPositionX, _boardBounds.TopBound), new System.Random().Next(100) <= 50);
                 _spawnedBoxesCount++;
             }
 
@@ -242,8 +239,7 @@ namespace Assets.Scripts
                 {
                     for (int i = 0; i < _unusedObstacles.Count; i++)
                     {
-                        IObstacle box = _unusedObstacles[i];
-                        DestroyBox(box);
+                        DestroyBox(_unusedObstacles[i]);
                     }
                 }
                 _unusedObstacles.Clear();
@@ -258,8 +254,7 @@ namespace Assets.Scripts
                 {
                     for (int i = 0; i < _unusedMedals.Count; i++)
                     {
-                        Medal medal = _unusedMedals[i];
-                        DestroyMedal(medal);
+                        DestroyMedal(_unusedMedals[i]);
                     }
                 }
                 _unusedMedals.Clear();
